@@ -34,7 +34,7 @@ public class Time : MonoBehaviour
 
     public void addPenalty(int i)
     {
-        
+        second += i;
     }
 
     public void setTime()

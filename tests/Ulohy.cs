@@ -78,6 +78,41 @@ public class Ulohy : Zaklad
     }
 
     [Fact]
+    public void J4_chyba_ukaze_varovani_a_prida_penalizaci_jednou()
+    {
+        s.sut.startTrenink();
+        EngineLoop.Step();
+        Krok(0.5f);
+        Klik();
+        int pred;
+        do
+        {
+            pred = s.time.second;
+            EngineLoop.Step();
+        } while (!s.mist.pP1.activeSelf);
+        Assert.Equal(pred + 20, s.time.second);
+        Assert.True(s.mist.pP2.activeSelf);
+
+        Krok(7.9f);
+        Assert.True(s.mist.pP1.activeSelf);
+        Krok(0.2f);
+        Assert.False(s.mist.pP1.activeSelf || s.mist.pP2.activeSelf);
+
+        pred = s.time.second;
+        s.mouse.saveWater.Invoke();
+        Assert.Equal(pred, s.time.second);
+        Assert.False(s.mist.pP1.activeSelf);
+
+        s.hitTest.onSteamON.Invoke();
+        Assert.Equal(pred + 30, s.time.second);
+        Assert.True(s.mist.pO1.activeSelf && s.mist.pO2.activeSelf);
+        s.hitTest.vybuch.expUnStoped.Invoke();
+        Assert.Equal(pred + 70, s.time.second);
+        s.mist.offAll();
+        foreach (var o in new[] { s.mist.pO1, s.mist.pO2, s.mist.pC1, s.mist.pC2 }) Assert.False(o.activeSelf);
+    }
+
+    [Fact]
     public void J5_ventil_paka_a_ulozeni_vody()
     {
         s.sut.startTrenink();
