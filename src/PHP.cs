@@ -19,8 +19,7 @@ public class PHP : MonoBehaviour
     {
         jmeno = ti.text;
         mod = st.xtyp.ToString();
-        // Sends endTime, the time limit, rather than the measured vystupniCas.
-        cas = t.endTime.ToString();
+        cas = t.vystupniCas.ToString();
         Debug.Log(jmeno + "/" + mod + "/" + cas);
         sendData();
     }

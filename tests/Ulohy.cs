@@ -405,6 +405,64 @@ public class Ulohy : Zaklad
     }
 
     [Fact]
+    public void J15_odeslani_vysledku()
+    {
+        using var server = new HttpListener();
+        string adresa = $"http://127.0.0.1:{VolnyPort()}/";
+        server.Prefixes.Add(adresa);
+        server.Start();
+        var prijato = Task.Run(async () =>
+        {
+            var c = await server.GetContextAsync();
+            string telo = new StreamReader(c.Request.InputStream).ReadToEnd();
+            c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("ulozeno"));
+            c.Response.Close();
+            return telo;
+        });
+        Nacti(adresa);
+        s.sut.startZasah();
+        Krok(3f);
+        Klik();
+        Krok(1f);
+        Assert.True(s.hitTest.topFire.blockAll);
+
+        s.php.ti.text = "Pepa";
+        string log = Vystup(() =>
+        {
+            s.php.submit();
+            EngineLoop.Step();
+        });
+        Assert.Equal($"jmeno=Pepa&typ=2&cas={s.time.txVystCas.text}", prijato.Result);
+        Assert.Contains("ulozeno", log);
+        Assert.NotSame(s, Scena.aktualni);
+    }
+
+    [Fact]
+    public void Odeslani_vypnute_nebo_nedostupne()
+    {
+        using var server = new HttpListener();
+        string adresa = $"http://127.0.0.1:{VolnyPort()}/";
+        server.Prefixes.Add(adresa);
+        server.Start();
+        var prijato = server.GetContextAsync();
+        Nacti(adresa);
+        s.php.doSenData = false;
+        s.php.submit();
+        Kroky(5);
+        Assert.False(prijato.Wait(300));
+        Assert.Same(s, Scena.aktualni);
+
+        Nacti($"http://127.0.0.1:{VolnyPort()}/");
+        string log = Vystup(() =>
+        {
+            s.php.submit();
+            EngineLoop.Step();
+        });
+        Assert.Contains("refused", log);
+        Assert.NotSame(s, Scena.aktualni);
+    }
+
+    [Fact]
     public void J16_odkazy_jdou_do_OpenURL()
     {
         string log = Vystup(() =>
