@@ -115,9 +115,7 @@ public class Ulohy : Zaklad
     [Fact]
     public void J5_ventil_paka_a_ulozeni_vody()
     {
-        s.sut.startTrenink();
-        EngineLoop.Step();
-        Klik();
+        VodaVTreninku();
         Assert.True(s.hitTest.doCheckHit);
         Krok(2.1f);
         Assert.InRange(s.mouse.paka.localEulerAngles.x, -136f, -135f);
@@ -210,9 +208,7 @@ public class Ulohy : Zaklad
     [Fact]
     public void J9_zasahy_podle_tagu_a_bez_vody_nic()
     {
-        s.sut.startTrenink();
-        EngineLoop.Step();
-        Klik();
+        VodaVTreninku();
         var id = s.hitTest.topFire.colliderParent.GetComponent<ColiderTopFireID>();
         float ohen = s.hitTest.topFire.fireRange;
         EngineLoop.Step();
@@ -243,9 +239,7 @@ public class Ulohy : Zaklad
     [Fact]
     public void Para_az_nad_prahem_na_4_sekundy()
     {
-        s.sut.startTrenink();
-        EngineLoop.Step();
-        Klik();
+        VodaVTreninku();
         Mir(s.hitTest.direction1, s.mainFire);
         Mir(s.hitTest.direction2, s.mainFire);
         Kroky(24);
@@ -294,9 +288,7 @@ public class Ulohy : Zaklad
     [Fact]
     public void J11_kolider_se_po_statusEnd_na_3_s_vypne()
     {
-        s.sut.startTrenink();
-        EngineLoop.Step();
-        Klik();
+        VodaVTreninku();
         var id = s.hitTest.topFire.colliderParent.GetComponent<ColiderTopFireID>();
         Kroky(39);
         Assert.True(id.bc.enabled);
@@ -368,9 +360,7 @@ public class Ulohy : Zaklad
     [Fact]
     public void J13_terc_po_neededHits_jednou_skonci()
     {
-        s.sut.startTrenink();
-        EngineLoop.Step();
-        Klik();
+        VodaVTreninku();
         int hotovo = 0;
         s.terc1.onFinished.AddListener(() => hotovo++);
         Mir(s.hitTest.direction1, s.terc1.gameObject);

@@ -41,6 +41,14 @@ public abstract class Zaklad
         EngineLoop.Step();
     }
 
+    /// <summary>Starts training mode, then opens the water.</summary>
+    protected void VodaVTreninku()
+    {
+        s.sut.startTrenink();
+        EngineLoop.Step();
+        Klik();
+    }
+
     /// <summary>Puts a jet's ray 2 units in front of the target, pointing along +z at it.</summary>
     protected static void Mir(Transform smer, GameObject cil)
     {
