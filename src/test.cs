@@ -37,13 +37,13 @@ public class test : MonoBehaviour
 
     public int hits;
     /// <summary>
-    /// The strict comparison needs hitsLimit + 1 hits; hits past that call expEliminated and
-    /// schedule hideParticles again each time.
+    /// The strict comparison needs hitsLimit + 1 hits; once the front is stopped or has run out,
+    /// further hits change nothing.
     /// </summary>
     public void addHit()
     {
         hits++;
-        if (hits > hitsLimit)
+        if (hits > hitsLimit && !expBlok)
         {
             expEliminated.Invoke(); expBlok = true; Invoke("hideParticles", 1f);
 

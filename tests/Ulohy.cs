@@ -324,9 +324,9 @@ public class Ulohy : Zaklad
         Kroky(50);
         Assert.Equal(0, zastaveno);
         EngineLoop.Step();
-        Assert.True(zastaveno > 0);
         float z = v.exp.transform.position.z;
         Kroky(49);
+        Assert.Equal(1, zastaveno);
         Assert.Equal(z, v.exp.transform.position.z);
         Assert.True(v.col1.activeSelf);
         EngineLoop.Step();
@@ -347,6 +347,8 @@ public class Ulohy : Zaklad
         Krok(12.1f);
         Assert.True(s.mist.pC1.activeSelf && s.mist.pC2.activeSelf);
         Assert.Equal(v.expZEnd, v.exp.transform.position.z, 2);
+        v.expEliminated.AddListener(() => Assert.Fail("stopped after it ran out"));
+        for (int i = 0; i <= v.hitsLimit; i++) v.addHit();
 
         Nacti("");
         s.sut.startZasah();
