@@ -324,6 +324,7 @@ public class Ulohy : Zaklad
         Kroky(50);
         Assert.Equal(0, zastaveno);
         EngineLoop.Step();
+        Assert.Equal(1, zastaveno);
         float z = v.exp.transform.position.z;
         Kroky(49);
         Assert.Equal(1, zastaveno);
