@@ -8,7 +8,6 @@ public class HitTest : MonoBehaviour
     public bool doCheckHit;
     public bool suda;
     public TopFire topFire;
-    int hitID;
 
     public ParticleSystem steamPS;
 

@@ -117,11 +117,6 @@ public class MouseInput : MonoBehaviour
         nm.pomY = pomY;
 
         //ovladani hubic
-        bool click = Input.GetButtonDown("Fire1");
-        bool hold0 = Input.GetMouseButton(0);
-        bool hold1 = Input.GetMouseButton(1);
-        bool hold2 = Input.GetMouseButton(2);
-
         bool press = false;
         // Both rigs get the same step so their offset stays fixed until one hits its own limit.
         Vector3 pomCam = parentCam.transform.position;

@@ -12,25 +12,22 @@ namespace UnityEngine
         public static int height = 1080;
     }
 
-    /// <summary>The host sets these fields; scroll, pressed and released last one step.</summary>
+    /// <summary>The host sets these fields; scroll and released last one step.</summary>
     public static class Input
     {
         public static Vector3 mousePosition;
         public static Vector2 mouseScrollDelta;
         public static readonly bool[] held = new bool[3];
-        public static readonly bool[] pressed = new bool[3];
         public static readonly bool[] released = new bool[3];
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonUp(int button) => released[button];
-        public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" && pressed[0];
         public static bool GetKey(KeyCode key) => keys.Contains(key);
 
         internal static void EndStep()
         {
             mouseScrollDelta = default;
-            Array.Clear(pressed);
             Array.Clear(released);
         }
     }
