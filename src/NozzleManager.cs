@@ -40,7 +40,7 @@ public class NozzleManager : MonoBehaviour
         cLR.localEulerAngles = new Vector3(LRx, cLRy, LRz);
     }
 
-    private void setDTrot()
+    private void setTDrot()
     {
         tTD.localEulerAngles = new Vector3(TDx, TDy, TDz);
         cTD.localEulerAngles = new Vector3(cTDx, TDy, TDz);
@@ -70,7 +70,7 @@ public class NozzleManager : MonoBehaviour
         cTDx = pomY * (cTDmax - cTDmin) + cTDmin;
 
         setLRrot();
-        setDTrot();
+        setTDrot();
 
         // One wheel step changes spray width by koefSpread, so 20 steps go from closed to full
         // with 0.05.
